@@ -113,10 +113,8 @@ namespace pDOTTestPlanGenerator
                                 string[] sections = keyavlues[1].Split('/');
                                 foreach (string item in sections)
                                 {
-                                    // One object is created per criterion, outside the pair loop.
-                                    // Every colorgamut pair from the same criterion therefore adds
-                                    // that same object, and the last pair's name and limits
-                                    // overwrite the earlier ones.
+                                    // One value is created per criterion. pDotLogInfo is a struct,
+                                    // so each colorgamut pair adds its own copy.
                                     pDotLogInfo tempLimitsInfo = new pDotLogInfo();
                                     string[] limits = item.Split(';');
                                     if (limits[0].Trim().ToLower() == mColorGamut)
@@ -262,14 +260,13 @@ namespace pDOTTestPlanGenerator
 
         /// <summary>
         /// Keys are lower-case measurement labels, since IsSpecialItems lower-cases its input
-        /// before the lookup. The "L max" key has an upper-case L, so ContainsKey never finds it
-        /// and that label never maps.
+        /// before the lookup.
         /// </summary>
         static Dictionary<string, string> strSpecialItemsMapping = new Dictionary<string, string>()
         {
             {"l (cd/m^2)","Luminance" },
             {"l min (cd/m^2)","Min_Luminance" },
-            {"L max (cd/m^2)","Max_Luminance" },
+            {"l max (cd/m^2)","Max_Luminance" },
             {"u (%)","Uniformity" },
             {"dy (%/cm)","dY" },
             {"dl*min (%/cm)","dLmin" },
