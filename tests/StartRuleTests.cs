@@ -100,8 +100,7 @@ namespace pDOTTestPlanGenerator.Tests
 
         static string Param(List<string[]> plan, string testName)
         {
-            string[] row = plan.FirstOrDefault(r => r[3] == testName);
-            return row == null ? null : row[13];
+            return Ui.Step(plan, testName)?[13];
         }
     }
 }

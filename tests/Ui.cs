@@ -83,18 +83,25 @@ namespace pDOTTestPlanGenerator.Tests
         public static List<string[]> Plan(params string[] logLines)
         {
             string dir = NewFolder();
-            File.WriteAllLines(Path.Combine(dir, "sample.txt"), logLines);
+            string sample = Path.Combine(dir, "sample.txt");
+            File.WriteAllLines(sample, logLines);
             using (pDOTTestPlanGenerator form = Open())
             {
-                Start(form, Path.Combine(dir, "sample.txt"), dir, dir);
+                Start(form, sample, dir, dir);
             }
             return File.ReadAllLines(Path.Combine(dir, PlanFileName)).Skip(2).Select(line => line.Split(',')).ToList();
+        }
+
+        // The columns of the step so named, or null when the plan has no such step.
+        public static string[] Step(List<string[]> plan, string testName)
+        {
+            return plan.FirstOrDefault(r => r[3] == testName);
         }
 
         // The LSL and USL of the step so named, or null when the plan has no such step.
         public static string[] Limits(List<string[]> plan, string testName)
         {
-            string[] row = plan.FirstOrDefault(r => r[3] == testName);
+            string[] row = Step(plan, testName);
             return row == null ? null : new[] { row[5], row[6] };
         }
     }
