@@ -310,12 +310,13 @@ namespace pDOTTestPlanGenerator
                 if (IsSpecialItems(keyitems[1].Trim(),ref specialItem))
                 {
                     // Special labels contain spaces, such as "v_white.l (cd/m^2)". The limit name
-                    // is the text before the first space, so "v_white.l" is compared against names
-                    // such as "v_white.lv" from the limits parse.
+                    // is the text before the first space. A criterion "l" is stored as "lv", so
+                    // Luminance looks up "v_white.lv".
                     string[] testnames = src.Split(' ');
+                    string limitName = specialItem == "Luminance" ? testnames[0] + "v" : testnames[0];
                     foreach (var item in mLimitsInfos)
                     {
-                        if (item.name.ToLower() == testnames[0].ToLower())
+                        if (item.name.ToLower() == limitName.ToLower())
                         {
                             lsl = item.lsl;
                             usl = item.usl;
@@ -602,7 +603,7 @@ namespace pDOTTestPlanGenerator
                 tempTestPlanInfo.TestName = "pDOTStart";
                 tempTestPlanInfo.LSL = "PASS";
                 tempTestPlanInfo.USL = "PASS";
-                tempTestPlanInfo.InputParameter = string.Format("Function=Start|LOGPATH={0}", pDotLogPathName.Text);
+                tempTestPlanInfo.InputParameter = string.Format(pDotLogPathName.Text.Contains(",") ? "\"Function=Start|LOGPATH={0}\"" : "Function=Start|LOGPATH={0}", pDotLogPathName.Text);
                 tempTestPlanInfo.SaveResult = "0";
                 tempTestPlanInfo.Property = "Once";
                 mTestPlanInfos.Add(tempTestPlanInfo);
@@ -898,10 +899,9 @@ namespace pDOTTestPlanGenerator
             try
             {
                 string strMd5Value = GetMD5HashFromFile(filePath);
-                // The file is read back with Encoding.Default, but StreamWriter wrote it as UTF-8.
-                // Content outside ASCII may not round-trip, which would make the stored hash
-                // differ from the rewritten body.
-                StreamReader sr = new StreamReader(filePath, Encoding.Default);
+                // The file is read back as UTF-8, as StreamWriter wrote it, so the rewritten body
+                // matches the stored hash.
+                StreamReader sr = new StreamReader(filePath, Encoding.UTF8);
                 string oldStr = sr.ReadToEnd();
                 sr.Close();
                 if (File.Exists(filePath))

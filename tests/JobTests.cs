@@ -26,7 +26,7 @@ namespace pDOTTestPlanGenerator.Tests
             string sample = Path.Combine(dir, "sample.txt");
             File.WriteAllLines(sample, new[] { "run=1", "SoftwareVersion=1.2.3", "DateTime=2026-12-01 08:00:00",
                 "v_white.PassFailCriteria=u;70;100/dy;0;5", "v_white.u=85", "v_white.dY=2", "PassFailOverall=PASS" });
-            string logPath = Path.Combine(dir, "logs");
+            string logPath = Path.Combine(dir, "logs é");
             using (pDOTTestPlanGenerator form = Ui.Open())
             {
                 string[] box = Ui.Start(form, sample, logPath, dir);

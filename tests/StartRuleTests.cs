@@ -14,7 +14,7 @@ namespace pDOTTestPlanGenerator.Tests
             "x.Lv=250", "x.dy=2", "x.colorgamut1=PASS", "x.colorgamut2=PASS",
             "x.Metric1.min=0.5", "x.Metric1.max=0.9", "x.z.max=9", "x.z.min=1", "x.z=5",
             "x.Metric1.Name=Mura", "x.Metric1.Version=2", "x.Metric1.Result=0.7",
-            "x.u (%)=88", "x.L max (cd/m^2)=99.1",
+            "x.u (%)=88", "x.L max (cd/m^2)=99.1", "y.PassFailCriteria=L;80;90", "y.L (cd/m^2)=85",
             "x.uAvg=0.2", "x.uAvg1=0.19", "x.vAvg1=0.45",
             "x.a(b)/c'd*=1", "x.dup=1", "x.dup=2", "x.dup=3",
             "SoftwareVersion=3.2", "TrueTestVersion=9.9", "DateTime=2026-12-01 10:00", "TestTime=42.5", "PassFailOverall=PASS");
@@ -26,6 +26,7 @@ namespace pDOTTestPlanGenerator.Tests
             Assert.Equal(new[] { "70", "100" }, Ui.Limits(Plan, "x.Uniformity"));
             Assert.Equal(new[] { "3", "" }, Ui.Limits(Plan, "x.dy"));
             Assert.Equal(new[] { "100", "400" }, Ui.Limits(Plan, "x.Luminance"));
+            Assert.Equal(new[] { "80", "90" }, Ui.Limits(Plan, "y.Luminance"));
             Assert.Equal(new[] { "0.1", "0.2" }, Ui.Limits(Plan, "x.colorgamut1"));
             Assert.Equal(new[] { "0.3", "0.4" }, Ui.Limits(Plan, "x.colorgamut2"));
         }
