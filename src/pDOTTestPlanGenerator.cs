@@ -94,23 +94,23 @@ namespace pDOTTestPlanGenerator
                 {
                     // Only the first two pieces of a split on '=' are used, so anything after a
                     // second '=' in a line is dropped.
-                    string[] keyavlues = line.Split('=');
-                    if (keyavlues.Length >= 2)
+                    string[] keyValues = line.Split('=');
+                    if (keyValues.Length >= 2)
                     {
                         // Only dotted keys such as "test.item" carry limits. Keys without a dot
                         // are skipped here.
-                        if (keyavlues[0].IndexOf('.') >= 0)
+                        if (keyValues[0].IndexOf('.') >= 0)
                         {
-                            if (keyavlues[0].ToLower().Contains(mLimitsFlag))
+                            if (keyValues[0].ToLower().Contains(mLimitsFlag))
                             {
-                                int pos = keyavlues[0].IndexOf('.');
+                                int pos = keyValues[0].IndexOf('.');
                                 // The test name is the text before the first dot, lower-cased.
                                 // Every limit built from this line is named under it.
-                                string testName = keyavlues[0].Substring(0, pos).Trim().ToLower();
+                                string testName = keyValues[0].Substring(0, pos).Trim().ToLower();
                                 // A pass/fail value holds several criteria joined by '/'. Each
                                 // criterion is "item;low;high", or for colorgamut a run of
                                 // low;high pairs.
-                                string[] sections = keyavlues[1].Split('/');
+                                string[] sections = keyValues[1].Split('/');
                                 foreach (string item in sections)
                                 {
                                     // One value is created per criterion. pDotLogInfo is a struct,
@@ -169,10 +169,10 @@ namespace pDOTTestPlanGenerator
                                     }
                                 }
                             }
-                            else if (keyavlues[0].ToLower().Contains(mColorGamut))
+                            else if (keyValues[0].ToLower().Contains(mColorGamut))
                             {
-                                string[] limits = keyavlues[1].Trim().Split(';');
-                                string[] parts = keyavlues[0].Trim().Split('.');
+                                string[] limits = keyValues[1].Trim().Split(';');
+                                string[] parts = keyValues[0].Trim().Split('.');
                                 for (int i = 0; i < limits.Length; i++)
                                 {
                                     // Odd index i closes the pair (i-1, i) and is numbered i/2, so
@@ -193,7 +193,7 @@ namespace pDOTTestPlanGenerator
                             }
                             else
                             {
-                                string[] keyitems = keyavlues[0].Trim().Split('.');
+                                string[] keyitems = keyValues[0].Trim().Split('.');
                                 if (keyitems.Length != 0)
                                 {
                                     pDotLogInfo tempLimitsInfo = new pDotLogInfo();
@@ -204,7 +204,7 @@ namespace pDOTTestPlanGenerator
                                     if (tag.Trim().ToLower() == "min")
                                     {
                                         pDotLogInfo minInfo = new pDotLogInfo();
-                                        string limitName = keyavlues[0].Substring(0, keyavlues[0].LastIndexOf('.')).Trim();
+                                        string limitName = keyValues[0].Substring(0, keyValues[0].LastIndexOf('.')).Trim();
                                         // Min and max lines for the same name merge into one
                                         // entry, in whichever order they come. The first line
                                         // creates the entry and the second fills in the other
@@ -213,13 +213,13 @@ namespace pDOTTestPlanGenerator
                                         if (pos == -1)
                                         {                                            
                                             tempLimitsInfo.name = limitName;
-                                            tempLimitsInfo.lsl = keyavlues[1].Trim();
+                                            tempLimitsInfo.lsl = keyValues[1].Trim();
                                             tempLimitsInfo.usl = "";
                                             mLimitsInfos.Add(tempLimitsInfo);
                                         }
                                         else
                                         {
-                                            minInfo.lsl = keyavlues[1].Trim();
+                                            minInfo.lsl = keyValues[1].Trim();
                                             // The changed entry is stored back at the same index
                                             // so the list order stays unchanged.
                                             mLimitsInfos[pos] = minInfo;
@@ -228,18 +228,18 @@ namespace pDOTTestPlanGenerator
                                     else if (tag.Trim().ToLower() == "max")
                                     {
                                         pDotLogInfo maxInfo = new pDotLogInfo();
-                                        string limitName = keyavlues[0].Substring(0, keyavlues[0].LastIndexOf('.')).Trim();
+                                        string limitName = keyValues[0].Substring(0, keyValues[0].LastIndexOf('.')).Trim();
                                         int pos = findCurrentLimitItem(limitName, ref maxInfo);
                                         if (pos == -1)
                                         {                                            
                                             tempLimitsInfo.name = limitName;
-                                            tempLimitsInfo.usl = keyavlues[1].Trim();
+                                            tempLimitsInfo.usl = keyValues[1].Trim();
                                             tempLimitsInfo.lsl = "";
                                             mLimitsInfos.Add(tempLimitsInfo);
                                         }
                                         else
                                         {
-                                            maxInfo.usl = keyavlues[1].Trim();
+                                            maxInfo.usl = keyValues[1].Trim();
                                             mLimitsInfos[pos] = maxInfo;
                                         }
                                     }
@@ -372,70 +372,70 @@ namespace pDOTTestPlanGenerator
                 string usl = "";
                 while ((line = sr.ReadLine()) != null)
                 {
-                    string[] keyavlues = line.Split('=');
-                    if (keyavlues.Length >= 2)
+                    string[] keyValues = line.Split('=');
+                    if (keyValues.Length >= 2)
                     {
                         // targetName keeps the '=' so the Avg patterns below can anchor on "Avg=".
                         // That separates a plain average such as "uAvg=" from a numbered one such
                         // as "uAvg1".
-                        string targetName = keyavlues[0].Trim() + "=" + keyavlues[1].Trim();
+                        string targetName = keyValues[0].Trim() + "=" + keyValues[1].Trim();
                         pDotLogInfo tempInfo = new pDotLogInfo();
                         // Spaces become underscores so names can serve as single-token step names
                         // in the CSV.
-                        tempInfo.name = keyavlues[0].Trim().Replace(" ","_");
+                        tempInfo.name = keyValues[0].Trim().Replace(" ","_");
                         tempInfo.lsl = "";
                         tempInfo.usl = "";
-                        tempInfo.result = keyavlues[1];
+                        tempInfo.result = keyValues[1];
                         mWholeDictRetKeyValues.Add(tempInfo);
                         // Besides dotted keys, only the undotted "run" key becomes a step. It is
                         // the only key that reaches the keyitems.Length == 1 branch.
-                        if (keyavlues[0].IndexOf('.')>=0 || keyavlues[0].Trim().ToLower() == "run")
+                        if (keyValues[0].IndexOf('.')>=0 || keyValues[0].Trim().ToLower() == "run")
                         {
                             tempInfo = new pDotLogInfo();
-                            string[] keyitems = keyavlues[0].Trim().Split('.');
+                            string[] keyitems = keyValues[0].Trim().Split('.');
                             string specialItem = "";
                             if (keyitems.Length == 1) //pcname=xxxxx
                             {
                                 metricName = "";
-                                tempInfo.name = keyavlues[0].Trim().Replace(" ", "_");
+                                tempInfo.name = keyValues[0].Trim().Replace(" ", "_");
                                 tempInfo.lsl = "";
                                 tempInfo.usl = "";
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
                             else if (IsSpecialItems(keyitems[1].Trim(), ref specialItem)) //v_white.l (cd/m^2)=85.1938
                             {
                                 metricName = "";
                                 tempInfo.name = keyitems[0] + "." + specialItem;
-                                FindLowHighLimits(keyavlues[0].Trim(), ref lsl, ref usl);
+                                FindLowHighLimits(keyValues[0].Trim(), ref lsl, ref usl);
                                 tempInfo.lsl = lsl;
                                 tempInfo.usl = usl;
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
-                            else if (Regex.IsMatch(keyavlues[0].Trim(), "Metric.*?Version", RegexOptions.IgnoreCase))
+                            else if (Regex.IsMatch(keyValues[0].Trim(), "Metric.*?Version", RegexOptions.IgnoreCase))
                             {
                                 // The Metric part of the key is swapped for the current metric
                                 // name. If no Name line came before it, metricName is empty and
                                 // the result starts with ".Version".
-                                tempInfo.name = Regex.Replace(keyavlues[0], "Metric.*?Version", metricName + ".Version", RegexOptions.IgnoreCase).Replace(" ", "_");
+                                tempInfo.name = Regex.Replace(keyValues[0], "Metric.*?Version", metricName + ".Version", RegexOptions.IgnoreCase).Replace(" ", "_");
                                 tempInfo.lsl = "";
                                 tempInfo.usl = "";
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
-                            else if (Regex.IsMatch(keyavlues[0].Trim(), "Metric.*?Name", RegexOptions.IgnoreCase))
+                            else if (Regex.IsMatch(keyValues[0].Trim(), "Metric.*?Name", RegexOptions.IgnoreCase))
                             {
                                 // The Name line only records the metric name and adds no step.
-                                metricName = keyavlues[1].Trim();
+                                metricName = keyValues[1].Trim();
                             }
-                            else if (Regex.IsMatch(keyavlues[0].Trim(), "Metric.*?Result", RegexOptions.IgnoreCase))
+                            else if (Regex.IsMatch(keyValues[0].Trim(), "Metric.*?Result", RegexOptions.IgnoreCase))
                             {
-                                tempInfo.name = Regex.Replace(keyavlues[0].Trim(), "Metric.*?Result", metricName + ".Result", RegexOptions.IgnoreCase).Replace(" ", "_");
-                                FindLowHighLimits(keyavlues[0].Trim(), ref lsl, ref usl);
+                                tempInfo.name = Regex.Replace(keyValues[0].Trim(), "Metric.*?Result", metricName + ".Result", RegexOptions.IgnoreCase).Replace(" ", "_");
+                                FindLowHighLimits(keyValues[0].Trim(), ref lsl, ref usl);
                                 tempInfo.lsl = lsl;
                                 tempInfo.usl = usl;
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
                             else if (Regex.IsMatch(targetName, "\\.u.*?Avg=", RegexOptions.IgnoreCase))
@@ -446,15 +446,15 @@ namespace pDOTTestPlanGenerator
                                     tempInfo.name = keyitems[0] + ".colorgamut";
                                     tempInfo.lsl = "PASS";
                                     tempInfo.usl = "PASS";
-                                    tempInfo.result = keyavlues[1];
+                                    tempInfo.result = keyValues[1];
                                     mDictRetKeyValues.Add(tempInfo);
                                 }
                                 tempInfo = new pDotLogInfo();                                
-                                tempInfo.name = keyavlues[0].Trim().Replace(" ", "_");
-                                FindLowHighLimits(keyavlues[0].Trim(), ref lsl, ref usl);
+                                tempInfo.name = keyValues[0].Trim().Replace(" ", "_");
+                                FindLowHighLimits(keyValues[0].Trim(), ref lsl, ref usl);
                                 tempInfo.lsl = lsl;
                                 tempInfo.usl = usl;
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
                             else if (Regex.IsMatch(targetName, "\\.u.*?Avg\\d", RegexOptions.IgnoreCase) || Regex.IsMatch(targetName, ".xAvg=", RegexOptions.IgnoreCase))
@@ -465,25 +465,25 @@ namespace pDOTTestPlanGenerator
                                 if (IsExistedColorGamutLimit(keyitems[0] + ".colorgamut"))
                                 {
                                     metricName = "";
-                                    tempInfo.name = keyavlues[0].Trim().Replace(" ", "_") + ".Lowerlimit";
+                                    tempInfo.name = keyValues[0].Trim().Replace(" ", "_") + ".Lowerlimit";
                                     tempInfo.lsl = "";
                                     tempInfo.usl = "";
-                                    tempInfo.result = keyavlues[1];
+                                    tempInfo.result = keyValues[1];
                                     mDictRetKeyValues.Add(tempInfo);
 
                                     tempInfo = new pDotLogInfo();
-                                    tempInfo.name = keyavlues[0].Trim().Replace(" ", "_") + ".Upperlimit";
+                                    tempInfo.name = keyValues[0].Trim().Replace(" ", "_") + ".Upperlimit";
                                     tempInfo.lsl = "";
                                     tempInfo.usl = "";
-                                    tempInfo.result = keyavlues[1];
+                                    tempInfo.result = keyValues[1];
                                     mDictRetKeyValues.Add(tempInfo);
                                 }                                
                                 tempInfo = new pDotLogInfo();
-                                tempInfo.name = keyavlues[0].Trim().Replace(" ", "_");
-                                FindLowHighLimits(keyavlues[0].Trim(), ref lsl, ref usl);
+                                tempInfo.name = keyValues[0].Trim().Replace(" ", "_");
+                                FindLowHighLimits(keyValues[0].Trim(), ref lsl, ref usl);
                                 tempInfo.lsl = lsl;
                                 tempInfo.usl = usl;
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
                             else if (Regex.IsMatch(targetName, "\\.v.*?Avg\\d", RegexOptions.IgnoreCase) || Regex.IsMatch(targetName, ".yAvg=", RegexOptions.IgnoreCase))
@@ -491,55 +491,55 @@ namespace pDOTTestPlanGenerator
                                 if (IsExistedColorGamutLimit(keyitems[0] + ".colorgamut"))
                                 {
                                     metricName = "";
-                                    tempInfo.name = keyavlues[0].Trim().Replace(" ", "_") + ".Lowerlimit";
+                                    tempInfo.name = keyValues[0].Trim().Replace(" ", "_") + ".Lowerlimit";
                                     tempInfo.lsl = "";
                                     tempInfo.usl = "";
-                                    tempInfo.result = keyavlues[1];
+                                    tempInfo.result = keyValues[1];
                                     mDictRetKeyValues.Add(tempInfo);
 
                                     tempInfo = new pDotLogInfo();
-                                    tempInfo.name = keyavlues[0].Trim().Replace(" ", "_") + ".Upperlimit";
+                                    tempInfo.name = keyValues[0].Trim().Replace(" ", "_") + ".Upperlimit";
                                     tempInfo.lsl = "";
                                     tempInfo.usl = "";
-                                    tempInfo.result = keyavlues[1];
+                                    tempInfo.result = keyValues[1];
                                     mDictRetKeyValues.Add(tempInfo);
                                 }                                
                                 tempInfo = new pDotLogInfo();
-                                tempInfo.name = keyavlues[0].Trim().Replace(" ", "_");
-                                FindLowHighLimits(keyavlues[0].Trim(), ref lsl, ref usl);
+                                tempInfo.name = keyValues[0].Trim().Replace(" ", "_");
+                                FindLowHighLimits(keyValues[0].Trim(), ref lsl, ref usl);
                                 tempInfo.lsl = lsl;
                                 tempInfo.usl = usl;
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
                             else if(keyitems[1].Trim().ToLower()=="lv")
                             {
                                 metricName = "";
                                 tempInfo.name = keyitems[0].Trim().Replace(" ", "_")+".Luminance";
-                                FindLowHighLimits(keyavlues[0].Trim(), ref lsl, ref usl);
+                                FindLowHighLimits(keyValues[0].Trim(), ref lsl, ref usl);
                                 tempInfo.lsl = lsl;
                                 tempInfo.usl = usl;
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
                             else if(keyitems[1].Trim().ToLower()=="u")
                             {
                                 metricName = "";
                                 tempInfo.name = keyitems[0].Trim().Replace(" ", "_") + ".Uniformity";
-                                FindLowHighLimits(keyavlues[0].Trim(), ref lsl, ref usl);
+                                FindLowHighLimits(keyValues[0].Trim(), ref lsl, ref usl);
                                 tempInfo.lsl = lsl;
                                 tempInfo.usl = usl;
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
                             else
                             {
                                 metricName = "";
-                                tempInfo.name = keyavlues[0].Trim().Replace(" ", "_");
-                                FindLowHighLimits(keyavlues[0].Trim(), ref lsl, ref usl);
+                                tempInfo.name = keyValues[0].Trim().Replace(" ", "_");
+                                FindLowHighLimits(keyValues[0].Trim(), ref lsl, ref usl);
                                 tempInfo.lsl = lsl;
                                 tempInfo.usl = usl;
-                                tempInfo.result = keyavlues[1];
+                                tempInfo.result = keyValues[1];
                                 mDictRetKeyValues.Add(tempInfo);
                             }
                         }
