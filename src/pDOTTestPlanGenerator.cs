@@ -603,7 +603,12 @@ namespace pDOTTestPlanGenerator
                 tempTestPlanInfo.TestName = "pDOTStart";
                 tempTestPlanInfo.LSL = "PASS";
                 tempTestPlanInfo.USL = "PASS";
-                tempTestPlanInfo.InputParameter = string.Format(pDotLogPathName.Text.Contains(",") ? "\"Function=Start|LOGPATH={0}\"" : "Function=Start|LOGPATH={0}", pDotLogPathName.Text);
+                tempTestPlanInfo.InputParameter = string.Format("Function=Start|LOGPATH={0}", pDotLogPathName.Text);
+                // A log path with a comma is quoted so it stays one CSV field.
+                if (pDotLogPathName.Text.Contains(","))
+                {
+                    tempTestPlanInfo.InputParameter = "\"" + tempTestPlanInfo.InputParameter + "\"";
+                }
                 tempTestPlanInfo.SaveResult = "0";
                 tempTestPlanInfo.Property = "Once";
                 mTestPlanInfos.Add(tempTestPlanInfo);
@@ -806,8 +811,8 @@ namespace pDOTTestPlanGenerator
                 }
                 FileStream fs = new FileStream(filename, FileMode.Create);
                 StreamWriter sw = new StreamWriter(fs);
-                // Fields are joined with commas and nothing is quoted. A value containing a comma,
-                // such as a log path, shifts the columns after it.
+                // Fields are joined with commas and only the Start step quotes its log path. Any
+                // other value containing a comma shifts the columns after it.
                 sw.WriteLine(mStrHead);
                 foreach (var item in mTestPlanInfos)
                 {
